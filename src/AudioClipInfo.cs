@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AudioClipInfo {
+    public AudioId id;
+    public AudioClip clip;
+
+}
