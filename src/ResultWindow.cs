@@ -58,7 +58,7 @@ public class ResultWindow : UIWindow
 
         bool newRecon = false;
 
-        if (_info.Time<_info.ShortestTime)
+        if (_info.Time<=_info.ShortestTime)
         {
             newRecon = true;
         }

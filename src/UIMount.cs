@@ -66,6 +66,7 @@ public class UIMount : MonoBehaviour
 	private void Start()
 	{
 		DontDestroyOnLoad(this.gameObject);
+		InitTalkingData();
 
 		DianXin=PayControl.Instance.DianXin();
 		

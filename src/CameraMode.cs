@@ -1,0 +1,6 @@
+public enum CameraMode
+{
+    Normal,
+    Pursue,
+    Result
+}

@@ -1,0 +1,7 @@
+//收集物的颜色
+public enum ItemColor
+{
+    Red,
+    Yellow,
+    Blue
+}
