@@ -166,7 +166,7 @@ public class JobTests
         Game.Start();
         var screen = Game.Do("MainWindow BtnHanderPlay", PlayLevel1, "hit Prop1", "hit Prop2", "hit Prop3");
         Assert.Contains("[ResultWindow]", screen);
-        Assert.Contains("RewardNum=3 | LevelName=第一关", screen);
+        Assert.Contains("NewRecord=新纪录 | RewardNum=3 | LevelName=第一关", screen);
         Assert.Contains("Star=★ | Star=★ | Star=★ | Time=0:00.0", screen);
         Assert.Contains("Task=3/3 | PassCondition=收集3个能量球 | PassTime=目标时间 0:10.000", screen);
         Assert.Equal(22, Game.Energy);

@@ -52,7 +52,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void StarReward_StopsAfterFourRewards_AndNotForAnEqualStar()
+    public void Stars_FollowThePassTime_RewardOnlyBetterStarsAtMostFourTimes()
     {
         Game.Start();
         string[] pass = { "hit Prop1", "hit Prop2", "hit Prop3" };
@@ -60,12 +60,16 @@ public class RuleTests
         Assert.Contains("RewardNum=3", Game.Do(pass));
         Game.Do("ResultWindow AgainGame");
         Assert.DoesNotContain("RewardNum", Game.Do(pass));
-        Assert.Equal(21, Game.Energy);
+        Game.Do("ResultWindow AgainGame", "wait 12");
+        Assert.Contains("Star=★ | Star=★ | Star=☆ | Time=0:12.0", Game.Do(pass));
+        Game.Do("ResultWindow AgainGame", "wait 25");
+        Assert.Contains("Star=★ | Star=☆ | Star=☆ | Time=0:25.0", Game.Do(pass));
+        Assert.Equal(19, Game.Energy);
         PlayerPrefs.SetInt("mLeveName0", 0);
         PlayerPrefs.SetInt("RewardTiLiLeve_0", 4);
         Game.Do("ResultWindow AgainGame");
         Assert.DoesNotContain("RewardNum", Game.Do(pass));
-        Assert.Equal(20, Game.Energy);
+        Assert.Equal(18, Game.Energy);
     }
 
     [Fact]
