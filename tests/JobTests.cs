@@ -121,7 +121,7 @@ public class JobTests
     {
         Game.Start();
         Assert.Contains("[SelectWindow] Play=开始 | LevelName=第一关 | LevelName=第二关 | LevelName=第三关 | Energy=20", Game.Do("MainWindow BtnHanderPlay"));
-        Assert.Contains("Play=开始 | LevelName=第二关", Game.Do("PageView pageTo 0"));
+        Assert.Contains("[SelectWindow] LevelName=第一关 | Play=开始 | LevelName=第二关 | LevelName=第三关", Game.Do("PageView pageTo 0"));
         Assert.Contains("Play=开始 | LevelName=第三关", Game.Do("PageView pageTo 5"));
         Assert.Contains("[SelectWindow] Play=开始 | LevelName=第一关", Game.Do("PageView pageTo -5"));
         Assert.Contains("[ShopDlg]", Game.Do("SelectWindow BtnHandlerShop"));
@@ -189,7 +189,7 @@ public class JobTests
         Assert.Equal(1, Game.Energy);
         Assert.Equal(2, PlayerPrefs.GetInt("DayTimeNum", 0));
         Assert.Contains("Info=购买失败!", Game.Do("Tishi OnHide", "Reward Buy2"));
-        Assert.Equal(1, Game.Energy);
+        Assert.StartsWith("[GameWindow] Energy=0", Game.Do("Tishi OnHide", "Reward MainWindow"));
     }
 
     [Fact]
