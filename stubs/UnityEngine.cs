@@ -111,7 +111,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Host.All().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+            return Host.Active(Host.roots).FirstOrDefault(go => go.name == name);
         }
 
         public void SetActive(bool value)
@@ -342,7 +342,7 @@ namespace UnityEngine
         static bool Each(string method)
         {
             bool called = false;
-            foreach (var b in All().Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray())
+            foreach (var b in Active(roots).SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray())
             {
                 if (!b.isActiveAndEnabled || b.started != (method != "Start"))
                     continue;
@@ -352,12 +352,15 @@ namespace UnityEngine
             return called;
         }
 
-        internal static IEnumerable<GameObject> All()
+        // The active objects from these down, parents first; an inactive object hides its children.
+        internal static IEnumerable<GameObject> Active(IEnumerable<GameObject> from)
         {
-            var stack = new Stack<GameObject>(Enumerable.Reverse(roots));
+            var stack = new Stack<GameObject>(from.Reverse());
             while (stack.Count > 0)
             {
                 var go = stack.Pop();
+                if (!go.active)
+                    continue;
                 yield return go;
                 for (int i = go.transform.children.Count - 1; i >= 0; i--)
                     stack.Push(go.transform.children[i].gameObject);
@@ -373,12 +376,12 @@ namespace UnityEngine
         {
             if (go.activeInHierarchy && !was)
             {
-                foreach (var c in Tree(go).Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToArray())
+                foreach (var c in Active(new[] { go }).SelectMany(g => g.components).ToArray())
                     Wake(c);
             }
             else if (!go.activeInHierarchy && was)
             {
-                routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
+                StopInactiveRoutines();
             }
         }
 
@@ -406,7 +409,13 @@ namespace UnityEngine
             if (go.transform.parent != null)
                 go.transform.parent.children.Remove(go.transform);
             roots.Remove(go);
-            routines.RemoveAll(r => r.owner.gameObject.destroyed || !r.owner.gameObject.activeInHierarchy);
+            StopInactiveRoutines();
+        }
+
+        // Coroutines stop when their object is deactivated or destroyed.
+        static void StopInactiveRoutines()
+        {
+            routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
         }
 
         internal static bool Advance(Routine r)
