@@ -25,7 +25,7 @@ public class AndroidUtil
     /// </summary>
     public static T Call<T>(string method, params object[] arg)
     {
-        return instance_AndroidUtil.Call<T>(method, arg);
+        return PayControl.Instance.instance_JObject.Call<T>(method, arg);
     }
 
 }

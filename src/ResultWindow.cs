@@ -52,6 +52,7 @@ public class ResultWindow : UIWindow
     {
 
         Reward.SetActive(false);
+        newRecordObj.SetActive(false);
 
         LevelInfo _info = ConfigList.Instance.levelConfig.GetInfo(RoadMgr.Instance.curLevel+1);
         int ss = _info.Star;

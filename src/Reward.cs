@@ -20,7 +20,7 @@ public class Reward : UIDlg
     private int TiLiNum2;
     int Index = 1;
     int PayCode = 2;
-    private int Second = 0;
+    private float Second = 0;
 
     int Second2 = 0;
 
@@ -93,13 +93,13 @@ public class Reward : UIDlg
 
         if (zhuan&&Time.timeScale!=0)
         {
-            Second++;
+            Second += Time.deltaTime;
 
-            if (Second % 60 == 0)
+            if (Second >= 1)
             {
                 Second2++;
                 NowSecond = Second2;
-                Second = 0;
+                Second -= 1;
                 if (Second2 == Time1- NowSecond2)
                 {
 

@@ -141,7 +141,7 @@ public class UIMount : MonoBehaviour
 		int month = System.DateTime.Now.Month;  //获取当前时间的月份
 		int day = System.DateTime.Now.Day;   //获取当前时间的天数
 
-		string timeDay=year.ToString()+month.ToString()+day.ToString();
+		string timeDay=year.ToString()+month.ToString("00")+day.ToString("00");
 		
 		// Uses the local date, so daily values reset on the first launch of each day.
 		if(GameData.Instance.GetTime==timeDay)

@@ -98,6 +98,8 @@ namespace UnityEngine
 
     public static class Application
     {
+        public static int targetFrameRate = 60;
+
         // The save folder: the setting SAVE_DIR, else a folder in the user's data.
         public static string persistentDataPath => Environment.GetEnvironmentVariable("SAVE_DIR")
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RunnerGame");

@@ -293,7 +293,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.unscaledDeltaTime = 1f / 60;
+            Time.unscaledDeltaTime = 1f / Application.targetFrameRate;
             Time.deltaTime = Time.unscaledDeltaTime * Time.timeScale;
             Input.down = Input.next;
             Input.next = new HashSet<KeyCode>();
@@ -316,7 +316,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < (int)Math.Round(seconds * 60); i++)
+            for (int i = 0; i < (int)Math.Round(seconds * Application.targetFrameRate); i++)
                 Frame();
         }
 
@@ -334,6 +334,7 @@ namespace UnityEngine
             doomed.Clear();
             DG.Tweening.DOTween.tweens.Clear();
             Time.timeScale = 1;
+            Application.targetFrameRate = 60;
             Input.next.Clear();
             Quitting = false;
         }

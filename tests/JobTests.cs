@@ -180,6 +180,7 @@ public class JobTests
     {
         Game.Start();
         Game.Energy = 0;
+        Application.targetFrameRate = 30;
         Assert.Contains("[Reward] Energy=0 | Time=30 | Number=1", Game.Do("MainWindow BtnHanderPlay"));
         Game.Do("wait 10", "Reward MainWindow");
         Assert.Equal(10, PlayerPrefs.GetInt("NowSecond", 0));
