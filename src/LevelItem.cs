@@ -21,7 +21,7 @@ public class LevelItem : MonoBehaviour
         playBtn.SetActive(true);
     }
 
-    public void OnHidde()
+    public void OnHide()
     {
         playBtn.SetActive(false);
     }

@@ -85,7 +85,7 @@ public class MainWindow : UIWindow
         }
         for (int i = 0; i < ShowPlayerBtn.Count; i++)
         {
-            ShowPlayerBtn[i].GetComponent<PlayerInfo>().InFo(i);
+            ShowPlayerBtn[i].GetComponent<PlayerInfo>().Info(i);
         }
         ChangeMaterials();
         Net.Instance.GiftNodeInfo(GiftNode.GiftNode_Main);

@@ -13,7 +13,7 @@ public class PlayerInfo : MonoBehaviour {
     void Start()
     {
     }
-    public void InFo(int i)
+    public void Info(int i)
     {
         RoleInfo info = ConfigList.Instance.RoleConfig.GetInfo(i);
         Index = info.Index;

@@ -83,7 +83,7 @@ public class SelectWindow : UIWindow
     {
         if (_curItem != null)
         {
-            _curItem.OnHidde();
+            _curItem.OnHide();
         }
         _items[index + 1].OnShow();
      
@@ -95,7 +95,7 @@ public class SelectWindow : UIWindow
     {
         if (_curItem != null)
         {
-            _curItem.OnHidde();
+            _curItem.OnHide();
             _curItem = null;
         }
         base.OnHide();

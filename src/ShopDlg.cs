@@ -10,7 +10,7 @@ public class ShopDlg : UIDlg
     {
         for (int i = 0; i < items.Count; i++)
         {
-            items[i].InFo(i);
+            items[i].Info(i);
         }
         base.OnShow(param);
     }

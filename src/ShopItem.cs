@@ -43,7 +43,7 @@ public class ShopItem : MonoBehaviour
 
 
 
-    public void InFo(int i)
+    public void Info(int i)
     {
         ShopItemInfo mShopItemInfo= ConfigList.Instance.ShopItemConfig.GetInfo(i + 1);
 

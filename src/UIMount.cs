@@ -60,7 +60,7 @@ public class UIMount : MonoBehaviour
 			Debug.LogError("已经送过了....");
 			
 		}
-		TimeInFo();//查询今天登录的信息
+		TimeInfo();//查询今天登录的信息
 
 	}
 	private void Start()
@@ -135,7 +135,7 @@ public class UIMount : MonoBehaviour
 			GameWindow_AS.enabled=true;
 		}
 	}
-	private void TimeInFo()
+	private void TimeInfo()
 	{
 		int year = System.DateTime.Now.Year;   //获取当前时间的年份
 		int month = System.DateTime.Now.Month;  //获取当前时间的月份
