@@ -55,16 +55,16 @@ public class ResultWindow : UIWindow
         newRecordObj.SetActive(false);
 
         LevelInfo _info = ConfigList.Instance.levelConfig.GetInfo(RoadMgr.Instance.curLevel+1);
-        int ss = _info.Star;
+        int star = _info.Star;
 
-        bool newRecon = false;
+        bool newRecord = false;
 
         if (_info.Time<=_info.ShortestTime)
         {
-            newRecon = true;
+            newRecord = true;
         }
 
-        if (newRecon)
+        if (newRecord)
         {
             newRecordObj.SetActive(true);
         }
@@ -76,13 +76,13 @@ public class ResultWindow : UIWindow
         levelName.text = string.Format(LocalizationText.GetText("LevelName"), _info.Index-1, _info.Name);
         newRecordInfo.SetScoreInfo(_info.ShortestTime, _info.Star);
 
-        Debug.LogError("星星个数..."+ss);
+        Debug.LogError("星星个数..."+star);
 
 
         for (int i = 0; i < StarsObj.Count;i++)
         {
             NengLiang[i].SetActive(false);
-            if(ss-1==i)
+            if(star-1==i)
             {
                 StarsObj[i].SetActive(true);
             }
@@ -97,32 +97,32 @@ public class ResultWindow : UIWindow
         string key = "mLeveName" + (_info.Index - 1).ToString();
 
         Debug.LogError("之前获得的星星..."+PlayerPrefs.GetInt(key,0));
-        Debug.LogError("当前获得的星星..." + ss);
+        Debug.LogError("当前获得的星星..." + star);
 
 
-        if (ss>PlayerPrefs.GetInt(key,0))
+        if (star>PlayerPrefs.GetInt(key,0))
         {
             //执行奖励
 
             //存储星星个数
-            PlayerPrefs.SetInt(key, ss);
+            PlayerPrefs.SetInt(key, star);
 
-            string m_string = "RewardTiLiLeve_" + (_info.Index-1).ToString();
-            Debug.LogError("已经奖励的次数1..." + PlayerPrefs.GetInt(m_string, 0));
-            if (PlayerPrefs.GetInt(m_string, 0) <=3)
+            string rewardKey = "RewardTiLiLeve_" + (_info.Index-1).ToString();
+            Debug.LogError("已经奖励的次数1..." + PlayerPrefs.GetInt(rewardKey, 0));
+            if (PlayerPrefs.GetInt(rewardKey, 0) <=3)
             {
 
                 Reward.SetActive(true);
                 int jiangli = 1;
-                if (ss == 1)
+                if (star == 1)
                 {
                     jiangli = 1;
                 }
-                if (ss == 2)
+                if (star == 2)
                 {
                     jiangli = 2;
                 }
-                if (ss == 3)
+                if (star == 3)
                 {
                     jiangli = 3;
                 }
@@ -130,7 +130,7 @@ public class ResultWindow : UIWindow
 
                 for (int i = 0; i < NengLiang.Count; i++)
                 {
-                    if (ss - 1 == i)
+                    if (star - 1 == i)
                     {
                         NengLiang[i].SetActive(true);
                     }
@@ -150,17 +150,17 @@ public class ResultWindow : UIWindow
                 GameData.Instance.SetInt("TiLi", tiliNum);
                 GameData.Instance.Save();
 
-                int nn = PlayerPrefs.GetInt(m_string, 0);
-                nn++;
-                PlayerPrefs.SetInt(m_string, nn);
-                Debug.LogError("已经奖励的次数2..." + nn);
+                int rewardTimes = PlayerPrefs.GetInt(rewardKey, 0);
+                rewardTimes++;
+                PlayerPrefs.SetInt(rewardKey, rewardTimes);
+                Debug.LogError("已经奖励的次数2..." + rewardTimes);
             }
            
 
 
         }
 
-        curScoreInfo.SetScoreInfo(_info.Time, ss);
+        curScoreInfo.SetScoreInfo(_info.Time, star);
     }
 
     public void AgainGame()
@@ -188,8 +188,8 @@ public class ResultWindow : UIWindow
 
         public void SetScoreInfo(float _time, int _starNum)
         {
-            int mM = (int)(_time / 60);
-            time.text = string.Format(LocalizationText.GetText("TimeFormat"), mM, (_time - mM * 60).ToString("00.000"));
+            int min = (int)(_time / 60);
+            time.text = string.Format(LocalizationText.GetText("TimeFormat"), min, (_time - min * 60).ToString("00.000"));
             for (int i = 0; i < stars.Length; i++)
             {
                 stars[i].show = (i < _starNum);

@@ -16,13 +16,13 @@ public class Reward : UIDlg
     public List<Text> TimeRight;
 
 
-    private float Time1;
-    private int TiLiNum2;
+    private float RewardTime;
+    private int RewardTiLi;
     int Index = 1;
     int PayCode = 2;
     private float Second = 0;
 
-    int Second2 = 0;
+    int PassSecond = 0;
 
     public bool zhuan;
 
@@ -52,11 +52,9 @@ public class Reward : UIDlg
 
         TiLiHave.text = tiLi.ToString();
 
-        int tili = GameData.Instance.GetInt("TiLi", 0);
-
         if (MainComing== false)
         {
-            if (tili > 0)
+            if (tiLi > 0)
             {
                 Debug.LogError("换图标2...");
                 Back.sprite = Img1;
@@ -97,14 +95,14 @@ public class Reward : UIDlg
 
             if (Second >= 1)
             {
-                Second2++;
-                NowSecond = Second2;
+                PassSecond++;
+                NowSecond = PassSecond;
                 Second -= 1;
-                if (Second2 == Time1- NowSecond2)
+                if (PassSecond == RewardTime- NowSecond2)
                 {
 
                     reward = true;
-                    Time1 = 0;
+                    RewardTime = 0;
                     zhuan = false;
                     
                 }
@@ -112,16 +110,16 @@ public class Reward : UIDlg
             
         }
        
-        if (Time1!=0)
+        if (RewardTime!=0)
         {
-            TimeTiao.transform.Rotate(0, 0, -(360 / Time1) * Time.deltaTime, Space.World);
+            TimeTiao.transform.Rotate(0, 0, -(360 / RewardTime) * Time.deltaTime, Space.World);
         }
 
         if (reward)
         {
-            int Int_1 = PlayerPrefs.GetInt("DayTimeNum", 0);
-            Int_1++;
-            PlayerPrefs.SetInt("DayTimeNum", Int_1);
+            int dayTimeNum = PlayerPrefs.GetInt("DayTimeNum", 0);
+            dayTimeNum++;
+            PlayerPrefs.SetInt("DayTimeNum", dayTimeNum);
             PlayerPrefs.SetFloat("JiaoDu", 0);
             PlayerPrefs.SetInt("NowSecond", 0);
 
@@ -131,12 +129,12 @@ public class Reward : UIDlg
             {
                 Tishi.Instance.Title.text = "恭喜您获得";
 
-                Tishi.Instance.info.text = TiLiNum2.ToString() + "能量";
+                Tishi.Instance.info.text = RewardTiLi.ToString() + "能量";
             }
 
             int tiLi = GameData.Instance.GetInt("TiLi", 0);
 
-            tiLi = tiLi + TiLiNum2;
+            tiLi = tiLi + RewardTiLi;
 
             GameData.Instance.SetInt("TiLi", tiLi);
             GameData.Instance.Save();
@@ -155,11 +153,9 @@ public class Reward : UIDlg
             PlayerPrefs.Save();
 
 
-            int tili = GameData.Instance.GetInt("TiLi", 0);
-
             if (MainComing == false)
             {
-                if (tili > 0)
+                if (tiLi > 0)
                 {
                     Debug.LogError("换图标2...");
                     Back.sprite = Img1;
@@ -232,16 +228,16 @@ public class Reward : UIDlg
         Debug.LogError("NowSecond2...."+NowSecond2);
         TimeTiao.transform.localEulerAngles = new Vector3(0,0, JiaoDu);
         Second = 0;
-        Second2 = 0;
+        PassSecond = 0;
         zhuan = true;
         TimeRewardInfo mTimeRewardInfo = ConfigList.Instance.TimeRewardConfig.GetInfo(id);
         TimeNum.text = mTimeRewardInfo.Time.ToString();//Id对应的时间列表
         TiLiNum.text = mTimeRewardInfo.Number.ToString();//时间和对应数量显示处理
 
-        Time1 = mTimeRewardInfo.Time;
-        TiLiNum2 = mTimeRewardInfo.Number;
+        RewardTime = mTimeRewardInfo.Time;
+        RewardTiLi = mTimeRewardInfo.Number;
 
-        float jieduan = Time1 / 4;
+        float jieduan = RewardTime / 4;
 
         for (int i = 0; i < TimeRight.Count; i++)
         {
