@@ -32,8 +32,7 @@ public class Net : MonoBehaviour
     void GiftInfo()
     {
         List<string>  giftIds = new List<string>();
-        string str = "NO";
-        str = PayControl.Instance.GiftInfo(); 
+        string str = PayControl.Instance.GiftInfo();
         if (str == null || str == "NO")
         {
             str = "Id:1,GiftId:;Id:2,GiftId:;Id:3,GiftId:;Id:4,GiftId:0;Id:5,GiftId:";
@@ -60,14 +59,14 @@ public class Net : MonoBehaviour
             }
             for (int i = 0; i < giftIds.Count; i++)
             {
-                string[] str1 = giftIds[i].Split('-');
+                string[] nodeIds = giftIds[i].Split('-');
                 if (i == 0)
                 {
                     if (giftIds[i].Length != 0)
                     {
-                        for (int k = 0; k < str1.Length; k++)
+                        for (int k = 0; k < nodeIds.Length; k++)
                         {
-                            mGiftNode_Main.Add(str1[k]);
+                            mGiftNode_Main.Add(nodeIds[k]);
                         }
                     }                                   
                 }
@@ -75,9 +74,9 @@ public class Net : MonoBehaviour
                 {
                     if (giftIds[i].Length != 0)
                     {
-                        for (int k = 0; k < str1.Length; k++)
+                        for (int k = 0; k < nodeIds.Length; k++)
                         {
-                            mGiftNode_LackEnergy.Add(str1[k]);
+                            mGiftNode_LackEnergy.Add(nodeIds[k]);
                         }
                     }
                     
@@ -86,9 +85,9 @@ public class Net : MonoBehaviour
                 {
                     if (giftIds[i].Length != 0)
                     {
-                        for (int k = 0; k < str1.Length; k++)
+                        for (int k = 0; k < nodeIds.Length; k++)
                         {
-                            mGiftNode_GameTiLiNo.Add(str1[k]);
+                            mGiftNode_GameTiLiNo.Add(nodeIds[k]);
                         }
                     }
                     
@@ -102,10 +101,10 @@ public class Net : MonoBehaviour
                     if (giftIds[i].Length != 0)
                     {  
                         Debug.LogError(giftIds[i]);
-                        for (int k = 0; k < str1.Length; k++)
+                        for (int k = 0; k < nodeIds.Length; k++)
                         {
-                            Debug.LogError(str1[k]);
-                            mGiftNode_Exit.Add(str1[k]);
+                            Debug.LogError(nodeIds[k]);
+                            mGiftNode_Exit.Add(nodeIds[k]);
                         }
                     }
 

@@ -31,7 +31,7 @@ public class RankDlg : UIDlg {
 				if (items == null) {
 					items = new List<GameObject>();
 				}
-				GameObject item = Instantiate(roleInfoItem) as GameObject;
+				GameObject item = Instantiate(roleInfoItem);
 				item.transform.SetParent(roleInfoItem.transform.parent);
 				Vector2 pt =  new Vector2(1120, offset);
 				(item.transform as RectTransform).anchoredPosition = pt;

@@ -33,9 +33,9 @@ public class SelectWindow : UIWindow
         else
         {
 
-            int a = PlayerPrefs.GetInt("DayTimeNum", 0);
+            int dayTimeNum = PlayerPrefs.GetInt("DayTimeNum", 0);
             UIMount.Instance.MountDlg(DlgId.Reward);
-            Reward.Instance.Info(a,true);
+            Reward.Instance.Info(dayTimeNum,true);
         }
     }
 
@@ -62,7 +62,7 @@ public class SelectWindow : UIWindow
         float posy = -384;
         for (int i = 0; i < roadCount; i++)
         {
-            GameObject go = GameObject.Instantiate(levelItem) as GameObject;
+            GameObject go = GameObject.Instantiate(levelItem);
             _items.Add(go.GetComponent<LevelItem>());
 
             go.GetComponent<LevelItem>().SetInfo(ConfigList.Instance.levelConfig.GetInfo(i + 1));

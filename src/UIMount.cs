@@ -159,8 +159,6 @@ public class UIMount : MonoBehaviour
 			PlayerPrefs.SetFloat("JiaoDu",0);//每天凌晨额外设置 角度为 0 
 			
 
-			int gongJi=PlayerPrefs.GetInt("NowSecond",0);//昨天进入游戏的时间
-			
 			GameData.Instance.Save();
 			PlayerPrefs.Save();
 		}
